@@ -98,16 +98,16 @@ public class Level
         speedPowerUp = Make("SpeedPowerUp", "Untagged", new Vector3(1.5f, 3f, 0f)).AddComponent<SpeedPowerUp>();
         Box(speedPowerUp.gameObject, 0.5f, 0.5f, true);
 
-        GameObject explosion = Prefab(Make("Explosion", "Untagged", Vector3.zero));
+        GameObject explosion = Prefab(Make("Explosion", "Explosion", Vector3.zero));
         explosion.AddComponent<ParticalEffect>();
 
-        GameObject enemyObject = Make("Enemy", "Enemy", new Vector3(10f, 0.55f, 0f));
+        GameObject enemyObject = Make("Enemy", "Enemy", new Vector3(10f, 0.95f, 0f));
         enemyObject.AddComponent<Rigidbody2D>();
-        Box(enemyObject, 1f, 1f, false);
+        Box(enemyObject, 1f, 1.8f, false);
         enemy = enemyObject.AddComponent<EnemyMovement>();
         enemy.animator = enemyObject.AddComponent<Animator>();
         enemy.RangedAttacker = true;
-        GameObject bullet = Prefab(Make("Bullet", "Untagged", Vector3.zero));
+        GameObject bullet = Prefab(Make("Bullet", "Bullet", Vector3.zero));
         Box(bullet, 0.3f, 0.3f, true);
         bullet.AddComponent<Bullet>();
         enemy.projectilePrefab = bullet;
@@ -115,13 +115,13 @@ public class Level
         enemyHealth.Health = 30;
         enemyHealth.EnemySlider = MakeSlider("EnemyHealthBar", 30f, enemyObject.transform);
         GameObject enemyHitBox = Make("EnemyHitBox", "Untagged", enemyObject.transform.position, enemyObject.transform);
-        Box(enemyHitBox, 1.2f, 1.2f, true);
+        Box(enemyHitBox, 1.2f, 2f, true);
         enemyHitBox.AddComponent<EnemyHitBox>();
 
         floatingEnemy = Make("FloatingEnemy", "Untagged", new Vector3(-12f, 4f, 0f)).AddComponent<FloatingEnemy>();
         floatingEnemy.gameObject.AddComponent<Animator>();
         floatingEnemy.projectileSpawnPoint = Make("ShotSpawn", "Untagged", new Vector3(-12f, 3.5f, 0f), floatingEnemy.transform).transform;
-        floatingEnemy.projectilePrefab = Prefab(Make("Magic", "Untagged", Vector3.zero));
+        floatingEnemy.projectilePrefab = Prefab(Make("Magic", "Magic", Vector3.zero));
         floatingEnemy.projectilePrefab.AddComponent<Rigidbody2D>();
 
         // The goal finds the win screen in its Start, before the player's Start hides it.
@@ -149,7 +149,7 @@ public class Level
         respawn.transform.SetParent(player.endscreenpupup.transform);
         player.Winscreen = winscreen;
         player.bulletSpeed = 8f;
-        GameObject shot = Prefab(Make("Shot", "Untagged", Vector3.zero));
+        GameObject shot = Prefab(Make("Shot", "Shot", Vector3.zero));
         shot.AddComponent<Rigidbody2D>();
         Box(shot, 0.5f, 0.5f, true);
         shot.AddComponent<SpecialAttack>().ExplosionParticle = explosion;
@@ -162,24 +162,26 @@ public class Level
     }
 
     /// <summary>
-    /// A click as a player makes it: the mouse goes down for a frame, and the button's listeners run
-    /// in the frame in which it comes up.
+    /// A click as a player makes it: the mouse goes down and comes up, then the button's listeners
+    /// run, and one more frame shows what they did.
     /// </summary>
     public void Click(Button button)
     {
         Input.PressMouse(0);
         FrameLoop.Run(1);
         Input.ReleaseMouse(0);
+        FrameLoop.Run(1);
         button.onClick.Invoke();
         FrameLoop.Run(1);
     }
 
     /// <summary>
-    /// Puts the mouse over a world point.
+    /// Puts the mouse over a world point; the mouse has no depth.
     /// </summary>
     public void MouseAt(Vector3 world)
     {
-        Input.mousePosition = camera.WorldToScreenPoint(world);
+        Vector3 screen = camera.WorldToScreenPoint(world);
+        Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
     }
 
     public static GameObject Make(string name, string tag, Vector3 position, Transform parent = null)
