@@ -11,7 +11,6 @@ public class Level
     public Button play, edit;
     public RotatingOrDraging dragRotate;
     public Button drag, rotate, none, back, forward, delete, tab1, tab2, tab3, tab4;
-    public buttonhighlightmanager highlightManager;
     public DisplayHighlight dragHighlight, rotateHighlight;
     public BackgroundManger background;
     public Button day, night;
@@ -24,14 +23,12 @@ public class Level
     public PlayerLogic player;
     public GameObject hitbox;
     public Button respawn;
-    public spikes spikes;
     public SpeedPowerUp speedPowerUp;
     public StarPowerUp starPowerUp;
     public EnemyMovement enemy;
     public EnemyHealth enemyHealth;
     public FloatingEnemy floatingEnemy;
     public Win goal;
-    public Outofbounds outOfBounds;
     public AudioManager_PrototypeHero sounds;
 
     public Level()
@@ -53,7 +50,7 @@ public class Level
         tab3 = MakeButton("Tab3Button", "Button", dragRotate.SwitchTab3);
         tab4 = MakeButton("Tab4Button", "Button", dragRotate.SwitchTab4);
 
-        highlightManager = Make("HighlightManager", "HighlightManager", Vector3.zero).AddComponent<buttonhighlightmanager>();
+        Make("HighlightManager", "HighlightManager", Vector3.zero).AddComponent<buttonhighlightmanager>();
         drag = MakeButton("DragButton", "PressButton", dragRotate.dragState);
         dragHighlight = Highlight(drag);
         rotate = MakeButton("RotateButton", "PressButton", dragRotate.rotateState);
@@ -89,10 +86,12 @@ public class Level
         GameObject ground = Make("Ground", "Untagged", new Vector3(0f, -0.5f, 0f));
         ground.layer = LayerMask.NameToLayer("Ground");
         Box(ground, 80f, 1f, false);
-        outOfBounds = Make("OutOfBounds", "Untagged", new Vector3(0f, -8f, 0f)).AddComponent<Outofbounds>();
-        Box(outOfBounds.gameObject, 200f, 2f, true);
-        spikes = Make("Spikes", "Untagged", new Vector3(-4f, 0.5f, 0f)).AddComponent<spikes>();
-        Box(spikes.gameObject, 1f, 1f, false);
+        GameObject outOfBounds = Make("OutOfBounds", "Untagged", new Vector3(0f, -8f, 0f));
+        outOfBounds.AddComponent<Outofbounds>();
+        Box(outOfBounds, 200f, 2f, true);
+        GameObject spikes = Make("Spikes", "Untagged", new Vector3(-4f, 0.5f, 0f));
+        spikes.AddComponent<spikes>();
+        Box(spikes, 1f, 1f, false);
         starPowerUp = Make("StarPowerUp", "Untagged", new Vector3(-2f, 1f, 0f)).AddComponent<StarPowerUp>();
         Box(starPowerUp.gameObject, 0.5f, 0.5f, true);
         speedPowerUp = Make("SpeedPowerUp", "Untagged", new Vector3(1.5f, 3f, 0f)).AddComponent<SpeedPowerUp>();

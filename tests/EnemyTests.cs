@@ -4,6 +4,16 @@ using Xunit;
 
 public class EnemyTests : LevelTest
 {
+    /// <summary>
+    /// In play mode, with the player within the ranged enemy's attackRange; the enemy doesn't leap.
+    /// </summary>
+    private void PlayerInShotRange()
+    {
+        level.enemy.canjumpattck = false;
+        PlacePlayer(8.5f);
+        level.Click(level.play);
+    }
+
     [Fact]
     public void PatrolsEachWayFacingItsWayAndLeapsAtANearbyPlayer()
     {
@@ -40,9 +50,7 @@ public class EnemyTests : LevelTest
     [Fact]
     public void RangedEnemyShootsAPlayerInRange()
     {
-        level.enemy.canjumpattck = false;
-        PlacePlayer(8.5f);
-        level.Click(level.play);
+        PlayerInShotRange();
         Seconds(0.3f);
         Assert.Equal(90, level.player.Health);
         Assert.Null(GameObject.FindGameObjectWithTag("Bullet"));
@@ -51,9 +59,7 @@ public class EnemyTests : LevelTest
     [Fact]
     public void ShotsComeEveryTwoSecondsAndNotWhileJustHit()
     {
-        level.enemy.canjumpattck = false;
-        PlacePlayer(8.5f);
-        level.Click(level.play);
+        PlayerInShotRange();
         Seconds(1.5f);
         Assert.Equal(90, level.player.Health);
         Seconds(1f);

@@ -132,7 +132,7 @@ namespace UnityEngine
         private static List<MonoBehaviour> Behaviours()
         {
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-            foreach (GameObject go in objects.ToArray())
+            foreach (GameObject go in objects)
             {
                 foreach (Component component in go.components)
                 {

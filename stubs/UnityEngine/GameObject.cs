@@ -60,7 +60,7 @@ namespace UnityEngine
         {
             foreach (Component component in components)
             {
-                if (component is T found && !component.destroyed)
+                if (component is T found)
                 {
                     return found;
                 }
