@@ -37,9 +37,8 @@ public class CameraScript : MonoBehaviour
             if (target != null)
             {
                 Vector3 desiredPosition = target.transform.position + offset;
-                // Clamps the world position itself to maxDistance from the origin, not from the
-                // player, so the camera stays within 2 units of the origin by default.
-                desiredPosition = Vector3.ClampMagnitude(desiredPosition, maxDistance);
+                // Keeps the camera within maxDistance of where it follows the player, then eases.
+                transform.position = desiredPosition + Vector3.ClampMagnitude(transform.position - desiredPosition, maxDistance);
 
                 // A fixed fraction per frame, so follow speed depends on frame rate.
                 transform.position = Vector3.Lerp(transform.position, desiredPosition, smoothSpeed);

@@ -31,8 +31,6 @@ public class DisplayHighlight : MonoBehaviour
             border4.SetActive(true);
             selected = true;
         }
-        // selected is never cleared here, so once set it stays true after another button is
-        // picked.
         if (selector.GetComponent<buttonhighlightmanager>().highlightedbutton != this.gameObject)
         {
             background.GetComponent<Image>().enabled = false;
@@ -40,6 +38,7 @@ public class DisplayHighlight : MonoBehaviour
             border2.SetActive(false);
             border3.SetActive(false);
             border4.SetActive(false);
+            selected = false;
         }
     }
     /// <summary>

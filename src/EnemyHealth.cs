@@ -32,7 +32,10 @@ public class EnemyHealth : MonoBehaviour
         Health -= damageAmt;
         MyAnimator.SetTrigger("Hit");
         // Makes a ranged enemy skip its next shot until Hitreset clears the flag.
-        enemymovement.washit = true;
+        if (enemymovement != null)
+        {
+            enemymovement.washit = true;
+        }
     }
     public void Death()
     {

@@ -103,6 +103,10 @@ public class EnemyMovement : MonoBehaviour
                     {
                         Flip(true);
                     }
+                    else if (player.position.x < transform.position.x)
+                    {
+                        Flip(false);
+                    }
                     // Returning here skips both patrol movement and the turn-around check while
                     // the player is in range.
                     return;

@@ -71,7 +71,7 @@ public class FloatingEnemy : MonoBehaviour
 
     private void SpawnProjectile()
     {
-        if (player != null)
+        if (player != null && !isDead)
         {
             // Direction is taken when the shot fires, not when the attack began.
             Vector2 projectileDir = (player.position - projectileSpawnPoint.position).normalized;
@@ -83,8 +83,8 @@ public class FloatingEnemy : MonoBehaviour
                 // Projectiles without a Rigidbody2D are spawned but never moved here.
                 projectileRb.velocity = projectileDir * projectileSpeed;
             }
-            // Reset only when player is non-null, so a lost player leaves isAttacking true and no
-            // more shots are queued.
+            // Reset only when player is non-null and the fish lives, so a lost player leaves
+            // isAttacking true and no more shots are queued.
             isAttacking = false;
         }
     }

@@ -28,9 +28,11 @@ public class Hitbox : MonoBehaviour
                     EnemyRigidbody2D.AddForce(forceDirection * forceMagnitude, ForceMode2D.Impulse);
                 }
                 enemy.TakeDamage(damageAmount);
-                // enemyM is used without a null check, so an EnemyHealth without EnemyMovement
-                // throws here after damage is dealt.
-                enemyM.StartCoroutine(enemyM.justHit());
+                // An enemy without EnemyMovement, such as a floating one, has no hit pause.
+                if (enemyM != null)
+                {
+                    enemyM.StartCoroutine(enemyM.justHit());
+                }
             }
 
         }

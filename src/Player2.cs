@@ -84,8 +84,7 @@ public class Player2 : MonoBehaviour
         {
             maxMoveSpeed -= ((maxMoveSpeed / 2) * Time.deltaTime);
             var targetVelocity = moveInput * maxMoveSpeed;
-            // Subtracts a small per-frame drift (0.16 at 60 fps) leftward regardless of facing.
-            rb.velocity = new Vector2(targetVelocity-Time.deltaTime*10, rb.velocity.y);
+            rb.velocity = new Vector2(targetVelocity, rb.velocity.y);
         }
         if(Health <= 0)
         {

@@ -76,7 +76,7 @@ public class PlayerLogic : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyDown(KeyCode.C) && starpowerupactive)
+        if (Input.GetKeyDown(KeyCode.C) && starpowerupactive && !dead)
         {
             //attack with bullet
             FireBullet();
@@ -114,7 +114,7 @@ public class PlayerLogic : MonoBehaviour
                 movementspeedAdd = 0f;
                 SpeedPowerUpActive = false;
                 Debug.Log("Speed boost deactivated!");
-                speedBoostTimer = 3f;
+                speedBoostTimer = 4f;
             }
         }
         if (starpowerupactive) //star power up time
@@ -164,7 +164,7 @@ public class PlayerLogic : MonoBehaviour
                     // about 2.4 after one airborne second.
                     maxMoveSpeed -= (maxMoveSpeed * (0.5f)) * Time.deltaTime;
                     float moveSpeed = horizontalInput * maxMoveSpeed;
-                    rb.velocity = new Vector2(moveSpeed - (Time.deltaTime * 10), rb.velocity.y);
+                    rb.velocity = new Vector2(moveSpeed, rb.velocity.y);
                 }
             }
         }
@@ -192,7 +192,7 @@ public class PlayerLogic : MonoBehaviour
             playeranimator.SetBool("Running", false);
         }
 
-        if (Input.GetKeyDown(KeyCode.Space) && grounded) 
+        if (Input.GetKeyDown(KeyCode.Space) && grounded && !dead) 
         {
             jumpStartTime = Time.time;
             rb.velocity = new Vector2(rb.velocity.x, jumpForce);
@@ -209,7 +209,7 @@ public class PlayerLogic : MonoBehaviour
 
         // Attacking stops the player completely, including vertical speed, and is only allowed on
         // the ground.
-        if (Input.GetKeyDown(KeyCode.X) && grounded)
+        if (Input.GetKeyDown(KeyCode.X) && grounded && !dead)
         {
             Attack();
             rb.velocity = Vector2.zero;

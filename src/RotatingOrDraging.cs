@@ -25,9 +25,9 @@ public class RotatingOrDraging : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Keeps the last non-null selection so layering and delete still act on it after the mouse
-        // is released.
-        if(selectedObject != null)
+        // Keeps the last selected piece so layering and delete still act on it after the mouse
+        // is released; a spawn button that marks itself selected is no piece.
+        if(selectedObject != null && selectedObject.GetComponent<rotationscipt>() != null)
         {
             lastobject = selectedObject;
         }
@@ -56,6 +56,10 @@ public class RotatingOrDraging : MonoBehaviour
     /// </summary>
     public void sendback()
     {
+        if (lastobject == null)
+        {
+            return;
+        }
         SpriteRenderer SR = lastobject.GetComponent<SpriteRenderer>();
 
         SR.sortingOrder -= 1;
@@ -63,6 +67,10 @@ public class RotatingOrDraging : MonoBehaviour
     
     public void sendforward()
     {
+        if (lastobject == null)
+        {
+            return;
+        }
         SpriteRenderer SR = lastobject.GetComponent<SpriteRenderer>();
 
         SR.sortingOrder += 1;

@@ -24,7 +24,6 @@ public class modeManger : MonoBehaviour
             {
                 button.SetActive(false);
             }
-            // Press buttons are hidden in play mode but never shown again when it is turned off.
             foreach (GameObject Pressbutton in Pressbuttons)
             {
                 Pressbutton.SetActive(false);
@@ -36,6 +35,10 @@ public class modeManger : MonoBehaviour
             foreach (GameObject button in buttons)
             {
                 button.SetActive(true);
+            }
+            foreach (GameObject Pressbutton in Pressbuttons)
+            {
+                Pressbutton.SetActive(true);
             }
         }
     }

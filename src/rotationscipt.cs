@@ -62,6 +62,7 @@ public class rotationscipt : MonoBehaviour
                     if (DragRotateManager.GetComponent<RotatingOrDraging>().selectedObject == null)
                     {
                         DragRotateManager.GetComponent<RotatingOrDraging>().selectedObject = this.gameObject;
+                        lastMousePosition = Input.mousePosition;
                     }
 
 

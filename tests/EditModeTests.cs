@@ -5,7 +5,7 @@ using Xunit;
 public class EditModeTests : LevelTest
 {
     [Fact]
-    public void PlayHidesTheEditButtonsAndEditShowsTheButtonOnesAgain()
+    public void PlayHidesTheEditButtonsAndEditShowsAllOfThemAgain()
     {
         level.Click(level.play);
         Assert.False(level.spawn.gameObject.activeSelf);
@@ -13,7 +13,7 @@ public class EditModeTests : LevelTest
 
         level.Click(level.edit);
         Assert.True(level.spawn.gameObject.activeSelf);
-        Assert.False(level.drag.gameObject.activeSelf);
+        Assert.True(level.drag.gameObject.activeSelf);
     }
 
     [Fact]
@@ -66,6 +66,18 @@ public class EditModeTests : LevelTest
         FrameLoop.Run(1);
         Assert.Equal(20f, Mathf.Atan2(piece.transform.right.y, piece.transform.right.x) * Mathf.Rad2Deg, 3);
 
+        // Pressed on empty space, then moved onto the piece: it turns from where it was taken.
+        level.MouseAt(piece.transform.position + new Vector3(3f, 0f, 0f));
+        Input.PressMouse(0);
+        FrameLoop.Run(1);
+        level.MouseAt(piece.transform.position);
+        FrameLoop.Run(1);
+        Input.mousePosition += new Vector3(40f, 0f, 0f);
+        FrameLoop.Run(1);
+        Input.ReleaseMouse(0);
+        FrameLoop.Run(1);
+        Assert.Equal(40f, Mathf.Atan2(piece.transform.right.y, piece.transform.right.x) * Mathf.Rad2Deg, 3);
+
         level.Click(level.none);
         Assert.False(script.rotatecolor.activeSelf);
         Assert.False(script.dragcolor.activeSelf);
@@ -89,6 +101,13 @@ public class EditModeTests : LevelTest
         Assert.Equal(1, piece.GetComponent<SpriteRenderer>().sortingOrder);
         level.Click(level.delete);
         Assert.True(piece == null);
+
+        // A spawn button selects itself, but layering and delete leave it alone.
+        GameObject next = SpawnPiece();
+        level.Click(level.back);
+        level.Click(level.delete);
+        Assert.True(level.spawn != null);
+        Assert.True(next != null);
     }
 
     [Fact]
@@ -142,11 +161,13 @@ public class EditModeTests : LevelTest
         Input.ReleaseMouse(1);
         Assert.Equal(new Vector3(-1f, 1f, -10f), level.camera.transform.position);
 
+        PlacePlayer(6f);
         level.Click(level.play);
-        Vector3 target = Vector3.ClampMagnitude(level.player.transform.position + level.cameraScript.offset, level.cameraScript.maxDistance);
+        Vector3 target = level.player.transform.position + level.cameraScript.offset;
         float before = Vector3.Distance(level.camera.transform.position, target);
         FrameLoop.Run(1);
         Assert.True(Vector3.Distance(level.camera.transform.position, target) < before);
+        Assert.True(before <= level.cameraScript.maxDistance);
         Seconds(2f);
         Assert.True(Vector3.Distance(level.camera.transform.position, target) < 0.01f);
     }

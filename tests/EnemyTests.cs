@@ -54,6 +54,7 @@ public class EnemyTests : LevelTest
         Seconds(0.3f);
         Assert.Equal(90, level.player.Health);
         Assert.Null(GameObject.FindGameObjectWithTag("Bullet"));
+        Assert.True(level.enemy.transform.localScale.x < 0f);
     }
 
     [Fact]

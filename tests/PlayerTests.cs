@@ -75,6 +75,13 @@ public class PlayerTests : LevelTest
         FrameLoop.Run(10);
         Assert.Equal(2f, level.player.transform.position.x);
         Input.Release(KeyCode.RightArrow);
+        Input.Press(KeyCode.Space);
+        Input.Press(KeyCode.X);
+        FrameLoop.Run(1);
+        Assert.Equal(0f, Body(level.player).velocity.y);
+        Assert.False(level.player.GetComponent<Animator>().GetBool("Attack1"));
+        Input.Release(KeyCode.Space);
+        Input.Release(KeyCode.X);
 
         level.player.Winscreen.SetActive(true);
         level.Click(level.respawn);
@@ -202,6 +209,17 @@ public class PlayerTests : LevelTest
         Assert.True(level.enemy.washit);
         Seconds(2f);
         Assert.False(level.enemy.washit);
+
+        // An enemy without EnemyMovement, such as a floating one, is hurt too.
+        GameObject fish = level.floatingEnemy.gameObject;
+        fish.tag = "Enemy";
+        Level.Box(fish, 1f, 1f, false);
+        EnemyHealth fishHealth = fish.AddComponent<EnemyHealth>();
+        fishHealth.Health = 30;
+        fishHealth.EnemySlider = Level.MakeSlider("FishHealthBar", 30f, fish.transform);
+        PlacePlayer(fish.transform.position.x - 1.2f, fish.transform.position.y);
+        FrameLoop.Run(1);
+        Assert.Equal(20, fishHealth.Health);
     }
 
     [Fact]

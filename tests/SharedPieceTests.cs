@@ -32,14 +32,17 @@ public class SharedPieceTests
         player.endscreenpupup = Level.Make("EndScreen", "Untagged", Vector3.zero);
         player.Winscreen = Level.Make("WinScreen", "Untagged", Vector3.zero);
         player.ParticlePrefab = particle;
-        FrameLoop.Run(1);
+        FrameLoop.Run(3);
+        Assert.Equal(0f, body.velocity.x);
 
         Input.Press(KeyCode.J);
         FrameLoop.Run(3);
-        Assert.True(body.velocity.x < 0f && go.transform.localScale.x < 0f);
+        float left = body.velocity.x;
+        Assert.True(left < 0f && go.transform.localScale.x < 0f);
         Input.Press(KeyCode.L);
         FrameLoop.Run(3);
-        Assert.True(body.velocity.x > 0f && go.transform.localScale.x > 0f);
+        Assert.Equal(-left, body.velocity.x);
+        Assert.True(go.transform.localScale.x > 0f);
         Input.Press(KeyCode.X);
         FrameLoop.Run(1);
         Assert.Equal(Vector2.zero, body.velocity);
