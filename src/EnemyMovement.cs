@@ -87,7 +87,6 @@ public class EnemyMovement : MonoBehaviour
                                 float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
                                 bullet.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
                                 Attackcooldown = true;
-                                Attackcooldown = true;
                                 Invoke("resetattack", 2f);
                             }
                             // A hit enemy skips the shot and clears washit after 2 seconds; one
