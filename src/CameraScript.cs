@@ -63,13 +63,13 @@ public class CameraScript : MonoBehaviour
     }
     Vector3 GetWorldPosition(float z)
     {
-        Ray mousePosition = cam.ScreenPointToRay(Input.mousePosition);
+        Ray mouseRay = cam.ScreenPointToRay(Input.mousePosition);
         // A plane facing +Z at depth z; the mouse ray is intersected with it to get a world point.
         Plane ground = new Plane(Vector3.forward, new Vector3(0, 0, z));
         float distance;
         // If the ray misses, distance is 0 and the ray origin is returned.
-        ground.Raycast(mousePosition, out distance);
-        return mousePosition.GetPoint(distance);
+        ground.Raycast(mouseRay, out distance);
+        return mouseRay.GetPoint(distance);
     }
     void Quit()
     {

@@ -10,9 +10,8 @@ public class EnemyHitBox : MonoBehaviour
         {
             
             PlayerLogic playerLogic = other.GetComponent<PlayerLogic>();
-            // Despite its name, this is the player's Rigidbody2D, which gets pushed away from the
-            // hitbox.
-            Rigidbody2D EnemyRigidbody2D = other.GetComponent<Rigidbody2D>();
+            // The player's Rigidbody2D, which gets pushed away from the hitbox.
+            Rigidbody2D playerRigidbody2D = other.GetComponent<Rigidbody2D>();
             if (playerLogic != null)
             {
                 // Calculate the direction of the force
@@ -22,11 +21,11 @@ public class EnemyHitBox : MonoBehaviour
 
                 // Apply small repellent force to the player
                 playerLogic.TakeDamage(damageAmount);
-                if (EnemyRigidbody2D != null)
+                if (playerRigidbody2D != null)
                 {
                     // Impulse adds force once; with magnitude 2 and mass 1 the player gains 2
                     // units/s away from the enemy.
-                    EnemyRigidbody2D.AddForce(forceDirection * forceMagnitude, ForceMode2D.Impulse);
+                    playerRigidbody2D.AddForce(forceDirection * forceMagnitude, ForceMode2D.Impulse);
                 }
 
 

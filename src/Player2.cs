@@ -122,9 +122,9 @@ public class Player2 : MonoBehaviour
         // jumpForce to maxJumpForce; at half time with defaults that is 15.
         if (Input.GetKey(KeyCode.Space) && !grounded && Time.time - jumpStartTime < maxJumpTime)
         {
-            var jumpTimer = Time.time - jumpStartTime;
-            var jumpForce1 = Mathf.Lerp(jumpForce, maxJumpForce, jumpTimer / maxJumpTime);
-            rb.velocity = new Vector2(rb.velocity.x, jumpForce1);
+            var jumpHold = Time.time - jumpStartTime;
+            var jumpPower = Mathf.Lerp(jumpForce, maxJumpForce, jumpHold / maxJumpTime);
+            rb.velocity = new Vector2(rb.velocity.x, jumpPower);
         }
 
 
