@@ -21,7 +21,7 @@ public class Outofbounds : MonoBehaviour
             // Resets the player to spawn and full health, then clears momentum so the fall does
             // not carry over.
             collision.GetComponent<PlayerLogic>().Respawn();
-            collision.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 0f);
+            collision.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         }
         if (collision.gameObject.CompareTag("Enemy"))
         {

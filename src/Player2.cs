@@ -159,7 +159,7 @@ public class Player2 : MonoBehaviour
     private void Attack()
     {
         playeranimator.SetTrigger("Attack1");
-        rb.velocity = new Vector2(0, 0);
+        rb.velocity = Vector2.zero;
     }
 
     /// <summary>

@@ -93,7 +93,7 @@ public class PlayerLogic : MonoBehaviour
         else if (hdirection > 0)
         {
             isLookingRight = true;
-            ParticlePrefab.transform.eulerAngles = new Vector3(0f, 0f, 0f);
+            ParticlePrefab.transform.eulerAngles = Vector3.zero;
         }
 
         RaycastHit2D hit1;
@@ -243,7 +243,7 @@ public class PlayerLogic : MonoBehaviour
     {
         playeranimator.SetTrigger("Attack1");
 
-        rb.velocity = new Vector2(0, 0);
+        rb.velocity = Vector2.zero;
     }
 
     public void TakeDamage(int damageAmt)
