@@ -194,7 +194,7 @@ public class Player2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Likely animation event hooks; they only change canmove in the air, and landing sets it back
+    /// Animation event hooks; they only change canmove in the air, and landing sets it back
     /// to true.
     /// </summary>
     private void stopmovement()

@@ -11,7 +11,7 @@ public class StarPowerUp : MonoBehaviour
             PlayerLogic player = other.GetComponent<PlayerLogic>();
             if (player != null)
             {
-                // Only sets the flag; nothing shown here handles how long the effect lasts.
+                // Only sets the flag; PlayerLogic clears it when Attackboosttimer runs out.
                 player.starpowerupactive = true;
                 Debug.Log("starpowerupactive");
                 // The pickup is consumed only by an object that has PlayerLogic.

@@ -9,7 +9,7 @@ public class spikes : MonoBehaviour
         {
             PlayerLogic player = collision.gameObject.GetComponent<PlayerLogic>();
 
-            // The flag stops repeated spike damage; nothing shown here clears it.
+            // The flag stops repeated spike damage; PlayerLogic clears it after spikeDamageTimer.
             if (player != null && !player.damgedbyspikes)
             {
                 player.TakeDamage(damage);
